@@ -31,6 +31,7 @@ public class AlienScript : MonoBehaviour {
 		// Integer Random.Range excludes the upper bound, so randomResponse is 1 to 4.
 		anim.SetInteger (randomResponseHash, Random.Range (1, 5));
 		anim.SetTrigger (answerHash);
+		randomAlienText ();
 	}
 
 	/// <summary>
