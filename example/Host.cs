@@ -88,7 +88,7 @@ public static class Host {
 	}
 
 	static void Show() {
-		Console.WriteLine("scene: " + Application.loadedLevelName);
+		Console.WriteLine("on screen in " + Application.loadedLevelName + ":");
 		foreach (var t in Visible<Text>()) Console.WriteLine(t.name + ": " + t.text);
 		Console.WriteLine("buttons: " + string.Join(", ", Visible<Clickable>().Select(b => b.name)));
 		foreach (var p in Visible<PanelBehaviour>()) {

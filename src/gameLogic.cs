@@ -131,10 +131,7 @@ public class GameLogic : MonoBehaviour {
 	}
 	
 	public void submitAnswerEventHandler() {
-		// Since setNextAnswer increments the count, this check still lets a call through at
-		// answerCount == answerCap; activateScorePanel skips that slot, but answers[answerCount-1]
-		// in setNextAnswer then reads past the array.
-		if( answerCount <= answerCap ){	// only if we haven't reached the limit.
+		if( answerCount < answerCap ){	// only if we haven't reached the limit.
 			// save answer, answercount, player id, isranked, islevel?
 			setNextAnswer( answerPanel.getBits(), help, looked );
 			
