@@ -6,6 +6,11 @@ using Xunit;
 
 /// <summary>Drives example/'s host with its own commands and returns what it printed.</summary>
 static class Play {
+	static Play() {
+		// The test runner blocks pool threads of its own; Parse replies need free ones at once.
+		System.Threading.ThreadPool.SetMinThreads(16, 16);
+	}
+
 	/// <summary>Starts the scene, runs the ';'-separated commands and fails if a script threw.</summary>
 	public static string Run(string scene, string commands) {
 		var output = new StringWriter();
