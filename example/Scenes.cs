@@ -41,7 +41,8 @@ public static class Scenes {
 		logic.textBackground = R(background);
 		logic.introText = Label("IntroText", background.transform);
 		logic.clickHint = Label("ClickHint", null, "Click a symbol to change it", false);
-		logic.introPanel = Hidden(Bits("IntroPanel", null, false));
+		logic.introPanel = Bits("IntroPanel", null, false);
+		Hidden(logic.introPanel.gameObject);
 		logic.clipBoardRect = R(Hidden(Obj("Clipboard", null, false)));
 		logic.openTextSound = Add<AudioSource>("OpenTextSound");
 		logic.skip = R(Button("Skip", null, false, logic.skipButton));
@@ -246,10 +247,9 @@ public static class Scenes {
 		return panel;
 	}
 
-	static T Hidden<T>(T o) where T : UnityEngine.Object {
-		var g = o as GameObject ?? ((Component)(object)o).gameObject;
+	static GameObject Hidden(GameObject g) {
 		g.transform.localScale = Vector3.zero;
-		return o;
+		return g;
 	}
 
 	static Action Method(object target, string name) {

@@ -114,10 +114,6 @@ namespace UnityEngine {
 			var go = target as GameObject ?? ((Component)target).gameObject;
 			go.Root.kept = true;
 		}
-
-		public override string ToString() {
-			return name;
-		}
 	}
 
 	public class GameObject : Object {
@@ -418,7 +414,7 @@ namespace UnityEngine {
 			return names.IndexOf(name) + 1;
 		}
 
-		public static string HashToString(int hash) {
+		static string HashToString(int hash) {
 			return names[hash - 1];
 		}
 

@@ -33,6 +33,7 @@ public class SceneTests {
 		Assert.True(Find("BeamMeDown").GetComponent<AudioSource>().isPlaying);
 		Assert.Equal(80, Find("alienParent").transform.rotation.eulerAngles.y);
 		Assert.Equal(0.5f, Find("Light").GetComponent<Light>().intensity, 2);
+		Assert.True(Find("Planet").transform.rotation.eulerAngles.y > 100);
 		Assert.Equal(new[] { "intro", "easy_level" }, Loaded(Run("intro", "wait 0.1;click Next;click Next;click Next;click Next;click Next;click Next;click Next")));
 		Assert.Equal(new[] { "intro", "easy_level" }, Loaded(Run("intro", "wait 0.1;click Skip")));
 	}
