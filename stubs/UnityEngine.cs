@@ -49,7 +49,7 @@ namespace UnityEngine {
 			if (pendingLoad != null) Load(pendingLoad);
 		}
 
-		public static void Try(Action a) {
+		static void Try(Action a) {
 			try {
 				a();
 			} catch (Exception e) {
