@@ -104,10 +104,7 @@ public static class Scenes {
 		for (int i = 0; i < 8; i++) {
 			var slot = Add<TrippleSymbol>(name + i, panel.transform);
 			for (int s = 0; s < 3; s++) Obj("Symbol" + s, slot.transform, s == 0);
-			if (buttons) Button("Slot " + i, null, true, () => {
-				slot.setSymbol((slot.getCurrentSymbol() + 1) % 3);
-				slot.updateCurrentSymbol();
-			});
+			if (buttons) Button("Slot " + i, null, true, () => slot.setSymbol((slot.getCurrentSymbol() + 1) % 3));
 		}
 		return panel;
 	}

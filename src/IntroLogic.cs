@@ -64,7 +64,8 @@ public class IntroLogic : MonoBehaviour {
 				
 				revealMoreIntro(currentstory, currentstory.Length);
 				
-				// The highway drops only when story 6 has finished typing, not when it starts.
+				// The highway drops when story 6 has finished typing, not when it starts (or when
+				// Next cuts its typing short, in startIntro).
 				if(story == storyThrowDownHighway){
 					moveHighWayDown();
 				}
@@ -77,6 +78,9 @@ public class IntroLogic : MonoBehaviour {
 	public void startIntro(){
 		// Clicks are ignored while the entry text box is still opening.
 		if(!waitingOnEntry){
+			if(story == storyThrowDownHighway && !introDone){
+				moveHighWayDown();
+			}
 			story ++;//start at the first story
 			// After the last story the scene changes, but setStory still runs on this frame and
 			// gets the default empty text.

@@ -44,7 +44,7 @@ public class StatusHelp : MonoBehaviour {
 		}
 	}
 
-	void setStatusAnswer(int[] guess){
+	public void setStatusAnswer(int[] guess){
 		statusAnswer = guess;
 	}
 

@@ -44,9 +44,8 @@ public class TrippleSymbol : MonoBehaviour {
 		for (int i = 0; i < symbols.Length; i++) {
 			symbols [i].gameObject.SetActive (false);
 		}
-		// Does not update currentSymbol; updateCurrentSymbol has to be called to read the new
-		// state.
 		symbols [s].gameObject.SetActive (true);
+		currentSymbol = s;
 	}
 
 }

@@ -11,7 +11,7 @@ public class PanelBehaviour : MonoBehaviour {
 
 	// Use this for initialization
 	void Start () {
-		// One bit per child transform, including any children that lack a Toggle.
+		// Sized by every child here; updateBits then keeps one bit per child that has a Toggle.
 		bits = new System.Collections.BitArray( this.transform.childCount );
 		updateBits();
 	}
@@ -52,11 +52,10 @@ public class PanelBehaviour : MonoBehaviour {
 	// updateBits scans through all children and sets the bits appropriately using BitArray bits.
 	// Called by getBits() to return the updated bits.
 	private void updateBits(){
-		// Assumes every child with a RectTransform also has a Toggle; ic moves forward only for
-		// those children.
+		// Children without a Toggle are skipped; ic moves forward only for those with one.
 		int ic = 0;
 		foreach( Transform child in transform){
-			if( child.gameObject.GetComponent<RectTransform>() ){ // didn't work with Toggle
+			if( child.gameObject.GetComponent<Toggle>() ){
 				RectTransform temp = child.gameObject.GetComponent<RectTransform>();
 				if(temp.GetComponent<Toggle>().isOn  ){
 					bits[ic] = true;
@@ -68,6 +67,7 @@ public class PanelBehaviour : MonoBehaviour {
 				}
 			}
 		}
+		bits.Length = ic;
 	}
 	
 	// .--------------.
@@ -100,9 +100,8 @@ public class PanelBehaviour : MonoBehaviour {
 		int ic = 0;
 		foreach( Transform child in transform){
 			RectTransform temp = child.gameObject.GetComponent<RectTransform>();
-			if( temp ){
-				// b needs at least as many bits as there are RectTransform children, or indexing
-				// throws.
+			if( temp && temp.GetComponent<Toggle>() ){
+				// b needs at least as many bits as there are Toggle children, or indexing throws.
 				if( b[ic] ){
 					temp.GetComponent<Toggle>().isOn = true;
 					ic ++;

@@ -43,6 +43,16 @@ public class LevelTests {
 	}
 
 	[Fact]
+	public void AnswerPanelHoldsOneBitPerToggleBesideOtherChildren() {
+		Host.Start("solo");
+		new GameObject("Caption", typeof(RectTransform)).transform.parent = Find("AnswerPanel").transform;
+		Run(null, "wait 2;toggle AnswerPanel 0;toggle AnswerPanel 3;toggle AnswerPanel 5;toggle AnswerPanel 6;click Submit;wait 0.1");
+		Assert.Equal("10010110", Find("Answer1").GetComponent<PanelBehaviour>().getBits().ToBitString());
+		Assert.Equal("score:42", Find("Score1").GetComponent<Text>().text);
+		Assert.True(Find("GameWon").activeSelf);
+	}
+
+	[Fact]
 	public void GameEndsAfterTwentyFiveAnswersWithTheBestScore() {
 		var output = Run("solo", "wait 2;toggle AnswerPanel 0;" + Submits(1) + "toggle AnswerPanel 0;" + Submits(24) + "show;click Submit;wait 0.1;show");
 		Assert.Contains("GameOver: Game Over\nFinalScore: 20\n", Screen(output));
@@ -139,6 +149,11 @@ public class LevelTests {
 		Assert.Contains("Score1: score:26", Screen(output));
 		Assert.DoesNotContain("Status Help", Screen(output));
 		Assert.Equal("0 x Status Help", Find("StatusHelpReadout").GetComponent<Text>().text);
+		Run("status", "set StatusHelp onlineHelp true;wait 2;click Status Help");
+		var status = Find("StatusHelp").GetComponent<StatusHelp>();
+		status.setStatusAnswer(new[] { 1, 1, 0, 0, 0, 0, 1, 1 });
+		status.setWaitingOnParse(false);
+		Assert.Contains("Answer1 bits: 11000011", Screen(Run(null, "wait 1.1;show")));
 	}
 
 	[Fact]

@@ -11,14 +11,14 @@ static class Play {
 		System.Threading.ThreadPool.SetMinThreads(16, 16);
 	}
 
-	/// <summary>Starts the scene, runs the ';'-separated commands and fails if a script threw.</summary>
+	/// <summary>Starts the scene (null: goes on in the current one), runs the ';'-separated commands and fails if a script threw.</summary>
 	public static string Run(string scene, string commands) {
 		var output = new StringWriter();
 		var old = Console.Out;
 		Console.SetOut(output);
 		Engine.Errors.Clear();
 		try {
-			Host.Start(scene);
+			if (scene != null) Host.Start(scene);
 			foreach (var command in commands.Split(';')) Host.Do(command);
 		} finally {
 			Console.SetOut(old);

@@ -55,6 +55,7 @@ public class SceneTests {
 		Assert.Contains("Score: score:10\nTries: tries:2\nBest: Best so far:10", output);
 		Assert.Contains("Score: score:8\nTries: tries:3\nBest: Best so far:10", Screen(output));
 		Assert.Contains("Panel symbols: 02000000\nBestSoFar symbols: 01000000", Screen(output));
+		Assert.Equal(new[] { 0, 1, 0, 0, 0, 0, 0, 0 }, Find("BestSoFar").GetComponent<TripplePanelBehaviour>().getSymbolsArray());
 	}
 
 	[Fact]
