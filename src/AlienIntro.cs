@@ -49,8 +49,7 @@ public class AlienIntro : MonoBehaviour {
 
 			rotateAlien ();
 			
-			IntroLogic skipLog = GameObject.Find (intLogName).GetComponent<IntroLogic>();
-			skipLog.revealSkipButton();
+			intLog.revealSkipButton();
 		}
 	}
 

@@ -27,7 +27,7 @@ public class GUIHandler : MonoBehaviour
 		
 		bestScoreSoFar = master.GetBestScoreSoFar();
 		// Casting to float first avoids integer division, e.g. 3/10 would give 0 instead of 0.3.
-		FillFractionScorebar((float)bestScoreSoFar / (float)maxScore);
+		FillFractionScorebar((float)bestScoreSoFar / maxScore);
 		UpdateScorebar();
 
 		iTween.ScaleTo(AlienSpeechBubble.gameObject, new Vector3(1f, 1f, 1), ScaleTime);
@@ -80,7 +80,7 @@ public class GUIHandler : MonoBehaviour
 		Text adjustNumber = ScoreProgress.GetComponentInChildren<Text>();
 		if(adjustNumber)
 		{
-			adjustNumber.text = (bestScoreSoFar).ToString() + "/" + maxScore.ToString();
+			adjustNumber.text = bestScoreSoFar.ToString() + "/" + maxScore.ToString();
 		}
     }
 }

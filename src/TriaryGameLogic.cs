@@ -26,9 +26,9 @@ public class TriaryGameLogic : MonoBehaviour {
 	void Start(){
 		tpb = panel.GetComponent<TripplePanelBehaviour> ();
 		currentBest = bestSoFar.GetComponent<TripplePanelBehaviour> ();
-		scoreText = scoreReadOut.GetComponent<UnityEngine.UI.Text> ();
-		triesText = triesReadOut.GetComponent<UnityEngine.UI.Text> ();
-		bestText = bestReadOut.GetComponent<UnityEngine.UI.Text> ();
+		scoreText = scoreReadOut.GetComponent<Text> ();
+		triesText = triesReadOut.GetComponent<Text> ();
+		bestText = bestReadOut.GetComponent<Text> ();
 	}
 
 	void Update () {

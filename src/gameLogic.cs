@@ -271,7 +271,7 @@ public class GameLogic : MonoBehaviour {
 		// find best score
 		bestScore = getBestScore(answers);
 		
-		RectTransform ft = (RectTransform)GameOver.transform.Find("FinalScore");
+		Transform ft = GameOver.transform.Find("FinalScore");
 		ft.GetComponent<Text>().text = bestScore.ToString();
 		
 		// show gameover panel
@@ -287,7 +287,7 @@ public class GameLogic : MonoBehaviour {
 		hasWon = true;
 		GameWon.gameObject.SetActive(true);
 		
-		RectTransform ft = (RectTransform)GameWon.transform.Find("FinalScore");
+		Transform ft = GameWon.transform.Find("FinalScore");
 		ft.GetComponent<Text>().text = maxScore.ToString();
 		
 		submitAnswer.gameObject.SetActive(false);
@@ -391,8 +391,7 @@ public class GameLogic : MonoBehaviour {
 	/// </summary>
 	IEnumerator stopLoadingRevealGame(){
 		yield return new WaitForSeconds(1);
-				Animation temp = loadingBar.GetComponent<Animation>();
-		temp.Stop();
+		loadingBar.GetComponent<Animation>().Stop();
 		loadingBar.gameObject.SetActive(false);
 		
 		revealGameButtons();
@@ -401,8 +400,7 @@ public class GameLogic : MonoBehaviour {
 		
 	IEnumerator stopLoading(){
 		yield return new WaitForSeconds(1);
-		Animation temp = loadingBar.GetComponent<Animation>();
-		temp.Stop();
+		loadingBar.GetComponent<Animation>().Stop();
 		loadingBar.gameObject.SetActive(false);
 	}
 		

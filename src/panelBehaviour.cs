@@ -56,8 +56,7 @@ public class PanelBehaviour : MonoBehaviour {
 		int ic = 0;
 		foreach( Transform child in transform){
 			if( child.gameObject.GetComponent<Toggle>() ){
-				RectTransform temp = child.gameObject.GetComponent<RectTransform>();
-				if(temp.GetComponent<Toggle>().isOn  ){
+				if( child.GetComponent<Toggle>().isOn ){
 					bits[ic] = true;
 					ic ++;
 				}

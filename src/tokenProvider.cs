@@ -20,7 +20,7 @@ public class TokenProvider : MonoBehaviour {
 		// The m key only enlarges the token panel's parent, and only once.
 		if( Input.GetKeyDown("m") && IsHidden ){
 			IsHidden = !IsHidden;
-			iTween.ScaleTo( ((Transform)(TokenPanel.parent)).gameObject, new Vector3( 1f,1f,1f), 0.0f);
+			iTween.ScaleTo( TokenPanel.parent.gameObject, new Vector3( 1f,1f,1f), 0.0f);
 		}
 	}
 	
