@@ -55,7 +55,7 @@ public class RandomHelp : MonoBehaviour {
 		Text t = randomHelpReadOut.GetComponent<Text> ();
 		if(t)
 		{
-			t.text = (helpCap - helpRequests).ToString() + " x Help";
+			t.text = (helpCap - helpRequests).ToString() + " x " + readOut;
 		}
 	}
 	

@@ -77,7 +77,7 @@ public class RankedHelp : MonoBehaviour {
 		Text t = rankedHelpButton.gameObject.GetComponentInChildren<Text>();
 		if(t)
 		{
-			t.text = (helpCap - helpRequests).ToString() + " x Ranked Help";
+			t.text = (helpCap - helpRequests).ToString() + " x " + readOut;
 		}
 	}
 	

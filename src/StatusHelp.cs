@@ -98,7 +98,7 @@ public class StatusHelp : MonoBehaviour {
 		Text readOutTxt = statusHelpButton.gameObject.GetComponentInChildren<Text> ();
 		if (readOutTxt) {
 			// Shows the remaining count, e.g. helpCap 1 minus 1 request gives "0 x Status Help".
-			readOutTxt.text = (helpCap - helpRequests).ToString () + " x Status Help";
+			readOutTxt.text = (helpCap - helpRequests).ToString () + " x " + readOut;
 		} else {
 			Debug.Log ("Failed to get Text Component in statusHelp");
 		}

@@ -42,9 +42,9 @@ public class IntermissionLogic : MonoBehaviour {
 	private int currentIndex = 1;
 	private int charsPerframe = 1; //speed at which the letters cascade - otherwise it's too fast
 	/// <summary>
-	/// Same text as story1; shown first.
+	/// Shown first.
 	/// </summary>
-	private string currentstory = "Yes, well, that was just to test if you can generate beta brain waves. Now for the real challenge! You have 25 attempts to get to the maximum score which is 42.";
+	private string currentstory = story1;
 	private string moraleStory = "Keep in mind that I will only be showing you their 5th attempt. That may be their highest yet, or not. Taking that suggestion counts as one attempt so think about it carefully.";
 	private int totalStories = 3; // can change if more scripted 
 	private int story = 1; // iterator used by continue button
