@@ -6,7 +6,7 @@ public class AlienIntro : MonoBehaviour {
 	const string intLogName = "IntroLogic";
 
 	private IntroLogic intLog;
-	private SimpleParallax laxer;
+	private SimpleParallax parallax;
 	private Animator anim;
 	private GameObject alienParent;
 
@@ -28,7 +28,7 @@ public class AlienIntro : MonoBehaviour {
 	void Start () 
 	{
 		anim = GetComponent<Animator>();
-		laxer = GameObject.Find (backgroundName).GetComponent<SimpleParallax>();
+		parallax = GameObject.Find (backgroundName).GetComponent<SimpleParallax>();
 		intLog = GameObject.Find (intLogName).GetComponent<IntroLogic>();
 		alienParent = GameObject.Find("alienParent");
 	}
@@ -41,7 +41,7 @@ public class AlienIntro : MonoBehaviour {
 		// doneFlying makes this run only once, on the first frame the animator reaches idle.
 		if (stateInfo.fullPathHash == idleStateHash && !doneFlying) 
 		{
-			laxer.stopParallax ();
+			parallax.stopParallax ();
 			intLog.setWaitingOnEntry (false);
 			intLog.startIntro();
 			doneFlying = true;

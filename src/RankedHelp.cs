@@ -8,7 +8,7 @@ using Parse;
 /// 
 /// Constants: answerCap, readOut(text).
 /// 
-/// This script can give up to 4 ranked questions.
+/// This script can give up to 2 ranked questions.
 /// Managed by: GameLogic
 /// </summary>
 public class RankedHelp : MonoBehaviour {

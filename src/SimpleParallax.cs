@@ -7,7 +7,7 @@ public class SimpleParallax : MonoBehaviour {
 	private Vector2 savedOffset;
 	private float time;
 	
-	private bool laxing = true;
+	private bool scrolling = true;
 	//BACKGROUND PARALLAX---------
 	
 	void Awake () {
@@ -24,7 +24,7 @@ public class SimpleParallax : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 		//BACKGROUND PARALLAX---------
-		if (laxing) {
+		if (scrolling) {
 			
 			// Offset wraps in 0 to 1, counted from when the component was last enabled.
 			float x = Mathf.Repeat ((Time.time - time) * scrollSpeed, 1);
@@ -50,7 +50,7 @@ public class SimpleParallax : MonoBehaviour {
 	}
 	
 	public void stopParallax(){
-		laxing = false;
+		scrolling = false;
 	}
 	
 	public void resetParallax(){

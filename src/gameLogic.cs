@@ -139,9 +139,9 @@ public class GameLogic : MonoBehaviour {
 			if( answerCount == answersUntilHelpOffered && helpButton && hasWon == false){
 				// offer help
 				GameObject helpAnimator = GameObject.Find("HelpAnimator");
-				HelpAnimator hj = helpAnimator.GetComponent<HelpAnimator>();
+				HelpAnimator animator = helpAnimator.GetComponent<HelpAnimator>();
 				
-				hj.revealOtherClipboard();
+				animator.revealOtherClipboard();
 				
 				help = true;
 			}
@@ -243,8 +243,8 @@ public class GameLogic : MonoBehaviour {
 	}
 	
 	private void updateAnswerPanel( int x ){
-		Text arot = answerCountReadOut.GetComponent<Text>();
-		arot.text = "Answer: " + x.ToString()+"/"+answerCap.ToString();
+		Text readOut = answerCountReadOut.GetComponent<Text>();
+		readOut.text = "Answer: " + x.ToString()+"/"+answerCap.ToString();
 	}
 	
 	public int GetBestScoreSoFar(){

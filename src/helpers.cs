@@ -25,7 +25,7 @@ public struct Answer{ // this is the data structure for the answer itself
 					int sessionId, 
 					int answerCount,
 					int level, 
-					bool halp,
+					bool help,
 					int looked,
 					double time){
 		p_Id 		= playerId;
@@ -34,7 +34,7 @@ public struct Answer{ // this is the data structure for the answer itself
 		m_score 	= score;
 		a_c			= answerCount;
 		lvl			= level;
-		usedHelp	= halp;
+		usedHelp	= help;
 		lookedAtHelp= looked;
 		timeSpentLooking = time;
 	}

@@ -29,7 +29,7 @@ public class IntermissionLogic : MonoBehaviour {
 	
 	public bool testingMode = true;
 	string soloLvl 		= "solo";
-	string randomLvL	= "random";
+	string randomLvl	= "random";
 	string rankedLvl 	= "ranked";
 	string statusLvl	= "status";
 	string rank_statusLvl = "rank_status";
@@ -166,7 +166,7 @@ public class IntermissionLogic : MonoBehaviour {
 	}
 	
 	public void LoadRandomLevel(){
-		Application.LoadLevel(randomLvL);
+		Application.LoadLevel(randomLvl);
 	}
 	
 	public void LoadRankedLevel(){
@@ -188,7 +188,7 @@ public class IntermissionLogic : MonoBehaviour {
 	}
 	
 	public void SetLevelRandom(){
-		lvl = randomLvL;
+		lvl = randomLvl;
 		lvlId = 2;
 		startIntermission();
 	}
